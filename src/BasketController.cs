@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class BasketController : MonoBehaviour
+{
+    public GameObject wallL;
+
+    public GameObject wallR;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Vibrate : MonoBehaviour
+{
+    private void OnEnable()
+    {
+        Handheld.Vibrate();
+    }
+}
