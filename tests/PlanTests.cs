@@ -27,6 +27,9 @@ public class PlanTests : Scene
         return sphere;
     }
 
+    /// <summary>x over 400 frames, enough to cross an 8 wide slide both ways.</summary>
+    static float[] Xs(Component slider) => Enumerable.Range(0, 400).Select(_ => { Host.Frame(); return slider.transform.position.x; }).ToArray();
+
     static float[] Zs(Component spawner) => spawner.transform.Cast<Transform>().Select(t => t.position.z).ToArray();
 
     [Fact]
@@ -77,7 +80,7 @@ public class PlanTests : Scene
         Assert.Equal(0f, plan.transform.position.y);
 
         plan.Move = true;
-        var xs = Enumerable.Range(0, 400).Select(_ => { Host.Frame(); return plan.transform.position.x; }).ToArray();
+        var xs = Xs(plan);
         Assert.Equal(-4f, xs.Min());
         Assert.Equal(4f, xs.Max());
 
@@ -113,7 +116,7 @@ public class PlanTests : Scene
     public void P3_NextPlanMoveSlidesAndNextPlanTargetGoes()
     {
         var mover = Make("Mover").AddComponent<NextPlanMove>();
-        var xs = Enumerable.Range(0, 400).Select(_ => { Host.Frame(); return mover.transform.position.x; }).ToArray();
+        var xs = Xs(mover);
         Assert.Equal(-4f, xs.Min());
         Assert.Equal(4f, xs.Max());
 
