@@ -42,9 +42,8 @@ public class Add_ImgToSprite : MonoBehaviour
 
         for (i = 0; i < childrenList.Count; i++)
         {
-            // Children that already have an Image are left alone; each one without must carry a
-            // SpriteRenderer.
-            if (childrenList[i].GetComponent<Image>() == null)
+            // Children that already have an Image, or carry no SpriteRenderer, are left alone.
+            if (childrenList[i].GetComponent<Image>() == null && childrenList[i].GetComponent<SpriteRenderer>() != null)
             {
                 childrenList[i].AddComponent<Image>();
                 childrenList[i].GetComponent<Image>().sprite = childrenList[i].GetComponent<SpriteRenderer>().sprite;

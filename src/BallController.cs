@@ -521,6 +521,7 @@ public class BallController : MonoBehaviour
         main2.startColor = startColorPs;
         sh.shapeType = ParticleSystemShapeType.Circle;
         hSliderValueGPerfect = hSliderValueG;
+        hSliderValueR = 0.8490566f;
         startSizeY = startSizeX = 0.5f;
         main2.startSizeX = startSizeX;
         main2.startSizeY = startSizeY;

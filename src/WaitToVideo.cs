@@ -6,7 +6,8 @@ public class WaitToVideo : MonoBehaviour
     int i;
     private void OnEnable()
     {
-        // Raises the UI canvas above others while this wait panel is active.
+        // Raises the UI canvas above others while this wait panel is active, and counts anew.
+        i = 0;
         GameObject.Find("UICanvas").GetComponent<Canvas>().sortingOrder = 1;
     }
     /// <summary>

@@ -158,6 +158,7 @@ public class ScreenTests : Scene
     {
         var root = Make("Root");
         var sprite = new Sprite();
+        var group = Make("Group", root);
         var child = Make("Child", root, active: false);
         child.AddComponent<SpriteRenderer>().sprite = sprite;
         var done = Make("Done", root);
@@ -169,6 +170,7 @@ public class ScreenTests : Scene
         Assert.False(child.GetComponent<SpriteRenderer>().enabled);
         Assert.Same(image, done.GetComponent<Image>());
         Assert.Null(root.GetComponent<Image>());
+        Assert.Null(group.GetComponent<Image>());
     }
 
     [Fact]
