@@ -19,10 +19,10 @@ public class AnimationObj : MonoBehaviour
 
     void LoadObj()
     { 
-        GameObject myPrefab = (GameObject)Resources.Load<GameObject>("/" + PlayerPrefs.GetInt("BallId"));
+        GameObject myPrefab = Resources.Load<GameObject>("/" + PlayerPrefs.GetInt("BallId"));
         // Resources.Load returns null when nothing is found at that path, so nothing spawns.
         if (myPrefab != null) {
-    var obj = (GameObject)Instantiate(myPrefab);//make instance
+    var obj = Instantiate(myPrefab);//make instance
     // The instance is kept under this object.
     obj.transform.parent = gameObject.transform;//associate parent
         }

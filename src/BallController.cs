@@ -145,7 +145,7 @@ public class BallController : MonoBehaviour
         if (isAnimated)
         {
             GameObject myPrefab = Resources.Load<GameObject>("Prefabs/" + PlayerPrefs.GetInt("BallId"));
-            AnimationBall = (GameObject)Instantiate(myPrefab);
+            AnimationBall = Instantiate(myPrefab);
             // Parents the animation under the second child, so the ball needs at least two
             // children.
             AnimationBall.transform.parent = gameObject.transform.gameObject.transform.GetChild(1).transform;

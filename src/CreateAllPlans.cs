@@ -48,7 +48,7 @@ public class CreateAllPlans : MonoBehaviour
     {
         // The field now holds the clone, so each plan copies the previous one, speed changes
         // included.
-        NextPlanGo = (GameObject)Instantiate(NextPlanGo);
+        NextPlanGo = Instantiate(NextPlanGo);
 
         NextPlanGo.transform.parent = gameObject.transform;
         if (i == 0)

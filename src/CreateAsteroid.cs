@@ -29,7 +29,7 @@ public class CreateAsteroid : MonoBehaviour
     public void CreatePlan()
     {
         // The field is overwritten, so each asteroid clones the previous clone.
-        Asteroid = (GameObject)Instantiate(Asteroid);
+        Asteroid = Instantiate(Asteroid);
 
         Asteroid.transform.parent = gameObject.transform;
         if (i == 0)
