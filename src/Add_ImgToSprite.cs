@@ -24,8 +24,7 @@ public class Add_ImgToSprite : MonoBehaviour
         CurrentGameObject = this.gameObject;
         childrenList = new List<GameObject>();
         // Passing true includes inactive children; the array also contains this transform itself.
-        Transform[] getComponentsInChildren = CurrentGameObject.GetComponentsInChildren<Transform>(true);
-        GetAllchildren(getComponentsInChildren);
+        GetAllchildren(CurrentGameObject.GetComponentsInChildren<Transform>(true));
     }
 
     private int GetAllchildren(Transform[] children)

@@ -148,7 +148,7 @@ public class BallController : MonoBehaviour
             AnimationBall = Instantiate(myPrefab);
             // Parents the animation under the second child, so the ball needs at least two
             // children.
-            AnimationBall.transform.parent = gameObject.transform.gameObject.transform.GetChild(1).transform;
+            AnimationBall.transform.parent = transform.GetChild(1);
             AnimationBall.transform.localScale = Vector3.one;
             AnimationBall.transform.localPosition = Vector3.zero;
         }
@@ -306,10 +306,10 @@ public class BallController : MonoBehaviour
         {
             //Animation balls stop Animation 
             if(isAnimated)
-            AnimationBall.transform.gameObject.gameObject.transform.GetChild(0).GetComponent<Animator>().SetTrigger("Afraid");
+            AnimationBall.transform.GetChild(0).GetComponent<Animator>().SetTrigger("Afraid");
 
             // The explosion sound plays only while the trail is in missile mode.
-            if (missile && !isShot == true)
+            if (missile && !isShot)
             {
                 AudioController.Instance.PlayAudio(AudioController.Instance.Explosion);
             }
@@ -544,9 +544,9 @@ public class BallController : MonoBehaviour
         if (hSliderValueGPerfect < 0f)
         {
             hSliderValueGPerfect = 0f;
-            hSliderValueR = hSliderValueR -= 0.1f;
+            hSliderValueR -= 0.1f;
         }
-        startSizeY = startSizeX = startSizeY += 0.1f;
+        startSizeX = startSizeY += 0.1f;
 
     }
 
@@ -584,15 +584,13 @@ public class BallController : MonoBehaviour
             basket.GetComponent<BasketController>().wallL.SetActive(true);
             // GameObject.Find only sees active objects, so the wall is activated before it is
             // looked up.
-            GameObject wall = GameObject.Find("wallL");
-            wall.transform.Translate(0, 0, -basket.transform.rotation.z);
+            GameObject.Find("wallL").transform.Translate(0, 0, -basket.transform.rotation.z);
         }
         else
         {
             GameObject basket = GameObject.FindGameObjectWithTag("basket");
             basket.GetComponent<BasketController>().wallR.SetActive(true);
-            GameObject wall = GameObject.Find("wallR");
-            wall.transform.Translate(0, 0, -basket.transform.rotation.z);
+            GameObject.Find("wallR").transform.Translate(0, 0, -basket.transform.rotation.z);
         }
         PlayerPrefs.SetInt("WallisShowen", 1);
     }
@@ -610,10 +608,10 @@ public class BallController : MonoBehaviour
     IEnumerator starAnim(Collider2D collision)
     {
         GameObject _startPrefab = Instantiate(star);
-        _startPrefab.transform.position = (collision).gameObject.transform.position;
+        _startPrefab.transform.position = collision.gameObject.transform.position;
         // Disables the copy's collider so it cannot be collected again; the original star is
         // hidden.
-        _startPrefab.transform.gameObject.transform.GetChild(0).GetComponent<Collider2D>().enabled = false;
+        _startPrefab.transform.GetChild(0).GetComponent<Collider2D>().enabled = false;
         collision.gameObject.SetActive(false);
         yield return new WaitForSeconds(0.1f);
     }

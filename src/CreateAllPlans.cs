@@ -58,7 +58,7 @@ public class CreateAllPlans : MonoBehaviour
         }
         else
         {
-            if (newplan == true)
+            if (newplan)
             {
                 // A new plan sits 15 lower and z ahead, for example (0,0,0) then (0,-15,20).
                 NextPlanGo.transform.position = new Vector3(LastPosition.x + x, LastPosition.y - 15f, LastPosition.z + z);

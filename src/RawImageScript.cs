@@ -10,9 +10,7 @@ public class RawImageScript : MonoBehaviour, IPointerClickHandler
 	void Start () {
         // The banner hides the game UI and stretches to the canvas size so it covers the screen.
         gameManager.UICanvas.SetActive(false);
-        RectTransform CanvasRect = canvas.GetComponent<RectTransform>();
-        RectTransform UI_Element = this.GetComponent<RectTransform>();
-        UI_Element.sizeDelta = new Vector2(CanvasRect.sizeDelta.x, CanvasRect.sizeDelta.y);
+        GetComponent<RectTransform>().sizeDelta = canvas.GetComponent<RectTransform>().sizeDelta;
     }
 
   public void OnPointerClick(PointerEventData eventData)

@@ -9,7 +9,7 @@ public class ScoreStarPlusOne : MonoBehaviour
     public void Disactivate()
     {
         MoneyManager.Instance.AddMoney(1);
-        gameManager.GetComponent<GameManager>().ScoreStarPlusOne.SetActive(false);
+        gameManager.ScoreStarPlusOne.SetActive(false);
     }
 
 
