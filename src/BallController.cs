@@ -84,7 +84,7 @@ public class BallController : MonoBehaviour
 
     ParticleSystem.MinMaxGradient startColorPs;
 
-    ParticleSystem.MainModule main2;
+    ParticleSystem.MainModule main;
 
     ParticleSystem ps;
 
@@ -177,7 +177,7 @@ public class BallController : MonoBehaviour
         ps = TrailFX.GetComponent<ParticleSystem>();
         em = ps.emission;
         startColorPs = ps.main.startColor;
-        main2 = ps.main;
+        main = ps.main;
         sh = ps.shape;
 
         // The ball stays kinematic with its collider off until it is released in Aim.
@@ -299,8 +299,8 @@ public class BallController : MonoBehaviour
             {
                 CalculatePath();
             }
-            main2.startSizeX = startSizeX;
-            main2.startSizeY = startSizeY;
+            main.startSizeX = startSizeX;
+            main.startSizeY = startSizeY;
         }
         else if (aiming)
         {
@@ -324,8 +324,8 @@ public class BallController : MonoBehaviour
             HidePath();
             em.enabled = true;
             sh.shapeType = ParticleSystemShapeType.Circle;
-            main2.startSizeX = 1.5f;
-            main2.startSizeY = 1.5f;
+            main.startSizeX = 1.5f;
+            main.startSizeY = 1.5f;
             if (basket0.activeInHierarchy)
                 basket0.SetActive(false);
         }
@@ -518,13 +518,13 @@ public class BallController : MonoBehaviour
     void DisableParticleSystem()
     {
         em.enabled = false;
-        main2.startColor = startColorPs;
+        main.startColor = startColorPs;
         sh.shapeType = ParticleSystemShapeType.Circle;
         hSliderValueGPerfect = hSliderValueG;
         hSliderValueR = 0.8490566f;
         startSizeY = startSizeX = 0.5f;
-        main2.startSizeX = startSizeX;
-        main2.startSizeY = startSizeY;
+        main.startSizeX = startSizeX;
+        main.startSizeY = startSizeY;
         missile = false;
     }
 
@@ -536,9 +536,9 @@ public class BallController : MonoBehaviour
     {
         em.enabled = true;
         missile = true;
-        main2.startSizeX = startSizeX;
-        main2.startSizeY = startSizeY;
-        main2.startColor = new ParticleSystem.MinMaxGradient(new Color(hSliderValueR, hSliderValueGPerfect, hSliderValueB, hSliderValueA), Color.yellow);
+        main.startSizeX = startSizeX;
+        main.startSizeY = startSizeY;
+        main.startColor = new ParticleSystem.MinMaxGradient(new Color(hSliderValueR, hSliderValueGPerfect, hSliderValueB, hSliderValueA), Color.yellow);
         sh.shapeType = ParticleSystemShapeType.Box;
         hSliderValueGPerfect -= 0.1f;
         if (hSliderValueGPerfect < 0f)
@@ -553,7 +553,7 @@ public class BallController : MonoBehaviour
     /// <summary>
     /// Returns a constant 1, used as the wall's height offset above the basket.
     /// </summary>
-    float Rand()
+    float WallHeightOffset()
     {
         return 1;
     }
@@ -565,12 +565,12 @@ public class BallController : MonoBehaviour
             // Wall prefab is picked by ThemeId, so wall needs an entry per theme; it sits 2 units
             // to the basket's side.
             _wall = Instantiate(wall[PlayerPrefs.GetInt("ThemeId")]);
-            _wall.transform.position = new Vector2(basket.transform.position.x + 2, basket.transform.position.y + Rand());
+            _wall.transform.position = new Vector2(basket.transform.position.x + 2, basket.transform.position.y + WallHeightOffset());
         }
         else
         {
             _wall = Instantiate(wall[PlayerPrefs.GetInt("ThemeId")]);
-            _wall.transform.position = new Vector2(basket.transform.position.x - 2, basket.transform.position.y + Rand());
+            _wall.transform.position = new Vector2(basket.transform.position.x - 2, basket.transform.position.y + WallHeightOffset());
         }
         PlayerPrefs.SetInt("WallisShowen", 1);
         _wall.SetActive(true);
@@ -607,11 +607,11 @@ public class BallController : MonoBehaviour
 
     IEnumerator starAnim(Collider2D collision)
     {
-        GameObject _startPrefab = Instantiate(star);
-        _startPrefab.transform.position = collision.gameObject.transform.position;
+        GameObject _star = Instantiate(star);
+        _star.transform.position = collision.gameObject.transform.position;
         // Disables the copy's collider so it cannot be collected again; the original star is
         // hidden.
-        _startPrefab.transform.GetChild(0).GetComponent<Collider2D>().enabled = false;
+        _star.transform.GetChild(0).GetComponent<Collider2D>().enabled = false;
         collision.gameObject.SetActive(false);
         yield return new WaitForSeconds(0.1f);
     }
